@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace MovingPicturesToPDF
+{
+    public partial class App : Application
+    {
+    }
+}
