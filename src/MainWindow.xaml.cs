@@ -66,7 +66,7 @@ namespace MovingPicturesToPDF
 
             for (int i = 0; i < headers.Length; i++)
             {
-                PdfPCell cell = new PdfPCell(new Phrase(headers[i]));
+                PdfPCell cell = new PdfPCell(new Phrase(headers[i], fontheader));
                 cell.BackgroundColor = new BaseColor(MovingPicturesToPDF.Properties.Settings.Default.BGColor);
                 table.AddCell(cell);
             }
