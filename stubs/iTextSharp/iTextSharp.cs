@@ -185,7 +185,8 @@ namespace iTextSharp.text.pdf
 
         public int HorizontalAlignment { set { cell.HorizontalAlignment = value; } }
 
-        // The old Table pads all its cells alike, and a nested table those of the table it is in: a cell has no padding of its own.
+        // The old Table gives all its cells one padding, and a nested table takes that of the table it is in:
+        // a cell has none of its own.
         public float Padding { set { } }
     }
 
@@ -197,7 +198,7 @@ namespace iTextSharp.text.pdf
         {
             table = new L.Table(numColumns);
             table.Border = L.Rectangle.NO_BORDER;
-            table.Cellpadding = 2f;
+            table.Cellpadding = 2f; // the cell padding of iTextSharp 5
             DefaultCell = new PdfPCell(table.DefaultCell);
         }
 
