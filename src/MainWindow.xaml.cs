@@ -81,12 +81,12 @@ namespace MovingPicturesToPDF
 
             while (reader.Read())
             {
-                table.AddCell(new Phrase((String)reader["title"].ToString(), font));
-                table.AddCell(new Phrase((String)reader["sortby"].ToString(), font));
-                table.AddCell(new Phrase((String)reader["videocodec"].ToString(), font));
-                table.AddCell(new Phrase((String)reader["videoresolution"].ToString(), font));
-                table.AddCell(new Phrase((String)reader["audiocodec"].ToString(), font));
-                table.AddCell(new Phrase((String)reader["audiochannels"].ToString(), font));
+                table.AddCell(new Phrase(reader["title"].ToString(), font));
+                table.AddCell(new Phrase(reader["sortby"].ToString(), font));
+                table.AddCell(new Phrase(reader["videocodec"].ToString(), font));
+                table.AddCell(new Phrase(reader["videoresolution"].ToString(), font));
+                table.AddCell(new Phrase(reader["audiocodec"].ToString(), font));
+                table.AddCell(new Phrase(reader["audiochannels"].ToString(), font));
             }
 
             reader.Close();
@@ -192,7 +192,7 @@ namespace MovingPicturesToPDF
                 subcellAges.HorizontalAlignment =1;
                 subTable.AddCell(subcellAges);
 
-                PdfPCell summary = new PdfPCell(new Phrase((String)reader["summary"].ToString(), fontSimple));
+                PdfPCell summary = new PdfPCell(new Phrase(reader["summary"].ToString(), fontSimple));
                 summary.Rowspan = 4;
                 summary.Colspan = 2;
                 subTable.AddCell(summary);
