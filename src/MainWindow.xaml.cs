@@ -170,10 +170,10 @@ namespace MovingPicturesToPDF
 
                 string genre;
 
-                var temp = reader["genres"].ToString().Replace("|", ",");
+                var genres = reader["genres"].ToString().Replace("|", ",");
                 if (reader["genres"].ToString().Length >2)
                 {
-                    genre = temp.Substring(1, temp.Length - 2);
+                    genre = genres.Substring(1, genres.Length - 2);
                 }
                 else 
                 {
