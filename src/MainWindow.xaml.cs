@@ -140,7 +140,7 @@ namespace MovingPicturesToPDF
 
                 PdfPCell subcell = new PdfPCell(new Phrase(reader["title"].ToString(), font));
                 subcell.Colspan = 5;
-                subcell.HorizontalAlignment = 1; //0=Left, 1=Centre, 2=Right
+                subcell.HorizontalAlignment = Element.ALIGN_CENTER;
                 subcell.BackgroundColor = new BaseColor(MovingPicturesToPDF.Properties.Settings.Default.BGColor);
                 subTable.AddCell(subcell);
                 iTextSharp.text.Image picture;
@@ -161,11 +161,11 @@ namespace MovingPicturesToPDF
                 PdfPCell imageCell = new PdfPCell(picture);
                 imageCell.Padding = 5f;
                 imageCell.Rowspan = 5;
-                imageCell.HorizontalAlignment = 1;
+                imageCell.HorizontalAlignment = Element.ALIGN_CENTER;
                 subTable.AddCell(imageCell);
 
                 PdfPCell subcellGenre = new PdfPCell(new Phrase("Genre:",fontSimple));
-                subcellGenre.HorizontalAlignment = 2;
+                subcellGenre.HorizontalAlignment = Element.ALIGN_RIGHT;
                 subTable.AddCell(subcellGenre);
 
                 string genre;
@@ -181,15 +181,15 @@ namespace MovingPicturesToPDF
                 }
 
                 PdfPCell subcellGenres = new PdfPCell(new Phrase(genre, fontSimple));
-                subcellGenres.HorizontalAlignment = 0;
+                subcellGenres.HorizontalAlignment = Element.ALIGN_LEFT;
                 subTable.AddCell(subcellGenres);
 
                 PdfPCell subcellAge = new PdfPCell(new Phrase("Age:", fontSimple));
-                subcellAge.HorizontalAlignment = 2;
+                subcellAge.HorizontalAlignment = Element.ALIGN_RIGHT;
                 subTable.AddCell(subcellAge);
 
                 PdfPCell subcellAges = new PdfPCell(new Phrase(reader["certification"].ToString(), fontSimple));
-                subcellAges.HorizontalAlignment =1;
+                subcellAges.HorizontalAlignment = Element.ALIGN_CENTER;
                 subTable.AddCell(subcellAges);
 
                 PdfPCell summary = new PdfPCell(new Phrase(reader["summary"].ToString(), fontSimple));
@@ -198,15 +198,15 @@ namespace MovingPicturesToPDF
                 subTable.AddCell(summary);
 
                 PdfPCell subcellScore = new PdfPCell(new Phrase("Score:", fontSimple));
-                subcellScore.HorizontalAlignment = 2;
+                subcellScore.HorizontalAlignment = Element.ALIGN_RIGHT;
                 subTable.AddCell(subcellScore);
 
                 PdfPCell subcellScores = new PdfPCell(new Phrase(reader["score"].ToString(), fontSimple));
-                subcellScores.HorizontalAlignment = 1;
+                subcellScores.HorizontalAlignment = Element.ALIGN_CENTER;
                 subTable.AddCell(subcellScores);
 
                 PdfPCell subcellDuration = new PdfPCell(new Phrase("Duration:", fontSimple));
-                subcellDuration.HorizontalAlignment = 2;
+                subcellDuration.HorizontalAlignment = Element.ALIGN_RIGHT;
                 subTable.AddCell(subcellDuration);
 
                 int time=0;
@@ -221,15 +221,15 @@ namespace MovingPicturesToPDF
                 }
 
                 PdfPCell subcellDurations = new PdfPCell(new Phrase(Convert.ToString(time)+" min", fontSimple));
-                subcellDurations.HorizontalAlignment = 1;
+                subcellDurations.HorizontalAlignment = Element.ALIGN_CENTER;
                 subTable.AddCell(subcellDurations);
 
                 PdfPCell subcellYear = new PdfPCell(new Phrase("Year:", fontSimple));
-                subcellYear.HorizontalAlignment = 2;
+                subcellYear.HorizontalAlignment = Element.ALIGN_RIGHT;
                 subTable.AddCell(subcellYear);
 
                 PdfPCell subcellYears = new PdfPCell(new Phrase(reader["year"].ToString(), fontSimple));
-                subcellYears.HorizontalAlignment = 1;
+                subcellYears.HorizontalAlignment = Element.ALIGN_CENTER;
                 subTable.AddCell(subcellYears);
 
                 PdfPCell filler = new PdfPCell(new Phrase(""));

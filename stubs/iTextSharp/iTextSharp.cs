@@ -50,6 +50,13 @@ namespace iTextSharp.text
         }
     }
 
+    public static class Element
+    {
+        public const int ALIGN_LEFT = L.Element.ALIGN_LEFT;
+        public const int ALIGN_CENTER = L.Element.ALIGN_CENTER;
+        public const int ALIGN_RIGHT = L.Element.ALIGN_RIGHT;
+    }
+
     public class Rectangle
     {
         public const int NO_BORDER = L.Rectangle.NO_BORDER;
