@@ -47,7 +47,7 @@ namespace MovingPicturesToPDF
             Document document = new Document(PageSize.A4);
             PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(MovingPicturesToPDF.Properties.Settings.Default.ExportTo + @"\TechnicalData.pdf", FileMode.Create));
             writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
-            writer.CompressionLevel = 9;
+            writer.CompressionLevel = PdfStream.BEST_COMPRESSION;
             writer.SetFullCompression();
 
             Cursor = Cursors.Wait;
@@ -58,7 +58,7 @@ namespace MovingPicturesToPDF
 
             Font font = new Font(Font.FontFamily.TIMES_ROMAN, 10, Font.NORMAL, BaseColor.BLACK);
             Font fontheader = new Font(Font.FontFamily.TIMES_ROMAN, 10, Font.NORMAL, new BaseColor(MovingPicturesToPDF.Properties.Settings.Default.FontColor));
-            PdfPTable table = new PdfPTable(6);
+            PdfPTable table = new PdfPTable(headers.Length);
             table.HeaderRows = 1;
             table.WidthPercentage = 100;
             table.SetWidths(new float[] { 6f, 4f, 2f, 2f, 2f, 2f });
@@ -107,7 +107,7 @@ namespace MovingPicturesToPDF
             Document document = new Document(PageSize.A4);
             PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(MovingPicturesToPDF.Properties.Settings.Default.ExportTo + @"\MovieList.pdf", FileMode.Create));
             writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
-            writer.CompressionLevel = 9;
+            writer.CompressionLevel = PdfStream.BEST_COMPRESSION;
             writer.SetFullCompression();
 
             Cursor = Cursors.Wait;

@@ -169,6 +169,11 @@ namespace iTextSharp.text.pdf
         }
     }
 
+    public static class PdfStream
+    {
+        public const int BEST_COMPRESSION = L.pdf.PdfStream.BEST_COMPRESSION;
+    }
+
     public class PdfPCell
     {
         internal readonly L.Cell cell;
