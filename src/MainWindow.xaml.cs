@@ -24,7 +24,7 @@ namespace MovingPicturesToPDF
 
             Configuration configuration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal);
 
-            if (File.Exists(configuration.FilePath.ToString()) == false)
+            if (File.Exists(configuration.FilePath) == false)
             {
                 OpenMenu();
             }

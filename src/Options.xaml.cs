@@ -45,7 +45,7 @@ namespace MovingPicturesToPDF
             openFileDialog1.Filter = "Database (*.db3) | *.db3";
             if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                this.DBPath = openFileDialog1.FileName.ToString();
+                this.DBPath = openFileDialog1.FileName;
                 this.tb_Database.Text = this.DBPath;
             }
 
@@ -59,7 +59,7 @@ namespace MovingPicturesToPDF
             folderBrowserDialog1.SelectedPath = @"C:\";
             if (folderBrowserDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                this.Export = folderBrowserDialog1.SelectedPath.ToString();
+                this.Export = folderBrowserDialog1.SelectedPath;
                 this.tb_ExportTo.Text = this.Export;
             }
         }
