@@ -144,7 +144,7 @@ namespace MovingPicturesToPDF
                 subcell.BackgroundColor = new BaseColor(MovingPicturesToPDF.Properties.Settings.Default.BGColor);
                 subTable.AddCell(subcell);
                 iTextSharp.text.Image picture;
-                if (reader["coverthumbfullpath"].ToString().Trim().Length > 0 && File.Exists(reader["coverthumbfullpath"].ToString()))
+                if (File.Exists(reader["coverthumbfullpath"].ToString()))
                 {
                     picture = iTextSharp.text.Image.GetInstance(reader["coverthumbfullpath"].ToString());
                 }
